@@ -31,9 +31,9 @@ public class Enemy : ObjectBase {
 		renderer.enabled = false;
 		collider2D.enabled = false;
 		m_origin = transform.localPosition.y;
-        // The top sits 6 units from the origin. Update moves the sprite upward and stops once y is
-        // no longer above m_top.
-        m_top = m_origin - 6.0f;
+        // The top sits 6 units above the origin. Update moves the sprite upward and stops once y is
+        // no longer below m_top.
+        m_top = m_origin + 6.0f;
 
         m_gameManager = GameObject.Find("GameManager").gameObject.GetComponent<GameManager>();
         m_soundManager = GameObject.Find("SoundManager").gameObject.GetComponent<SoundManager>();
@@ -53,7 +53,7 @@ public class Enemy : ObjectBase {
 
 		if (raised == true) {        // Move from bottom to top
 
-			if (transform.localPosition.y > m_top ) {
+			if (transform.localPosition.y < m_top ) {
                 transform.localPosition = new Vector3(transform.localPosition.x,
                                                       transform.localPosition.y + m_movement,
                                                        transform.localPosition.z);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Kept across scene loads. A second copy created by a reload destroys itself.
@@ -46,18 +47,54 @@ public class GameManager : MonoBehaviour {
 		Restart();
 	}
 
+	// Lives at the start of a game
+	private const int LIVES = 3;
+
 	public void Restart(){
+		m_enemies = GameObject.FindGameObjectsWithTag("enemy");
+		score = 0;
+		m_lives = LIVES;
+		m_timerAction = 0.0f;
+		m_timerGame = 0.0f;
+		// One raise a second, at Enemy's own 3 units a second
+		m_nextActionTime = 1.0f;
+		m_increment = 3.0f;
+		inGame = true;
 	}
 	
 	// Update is called once per frame
 	void Update () {
+		if (inGame == false) {
+			return;
+		}
+		// m_timerAction is the game time of the last raise
+		m_timerGame += Time.deltaTime;
+		if (m_timerGame - m_timerAction >= m_nextActionTime) {
+			m_timerAction = m_timerGame;
+			raiseEnemy();
+		}
+		if (m_lives <= 0) {
+			inGame = false;
+			MainController.saveScore(score);
+			Application.LoadLevel("menu");
+		}
 	}
 	
 	public void minusLife(){
 		m_lives--;
 	}
 
+	// Raises one random hidden enemy; none when all are up.
 	private void raiseEnemy(){
+		ArrayList hidden = new ArrayList();
+		foreach (GameObject enemy in m_enemies) {
+			if (enemy.GetComponent<Enemy>().hide) {
+				hidden.Add(enemy.GetComponent<Enemy>());
+			}
+		}
+		if (hidden.Count > 0) {
+			((Enemy)hidden[Random.Range(0, hidden.Count)]).Raise(m_increment);
+		}
 	}
 
 	void OnGUI(){

@@ -391,33 +391,8 @@ public class MainController : MonoBehaviour {
     private void doGameOver()
     {
         m_dna.matchEnd();
-        // Inserts the score into the descending top list under keys "1" to "9". The first entry
-        // less than or equal to the score is replaced, and the rest shift down one place, so the
-        // ninth entry drops off.
-        bool insertado = false;
-        bool guardado = false;
         audio.Play();
-        int valor = 0;
-        //Ordenación en lista de mejores puntuaciones
-        for (int i =1; i < 10; i++) {
-                // valor holds the entry moved down from the slot before, which goes into slot i.
-                if (insertado) {
-                    int valor1 = PlayerPrefs.GetInt(i.ToString(), 0);
-                    PlayerPrefs.SetInt(i.ToString(), valor);
-                    valor = valor1;
-               }
-
-
-                if ((PlayerPrefs.GetInt(i.ToString(), 0) <= score) && (guardado == false)){
-                     valor = PlayerPrefs.GetInt(i.ToString(), 0);
-                     PlayerPrefs.SetInt(i.ToString(), score);
-                
-                    insertado = true;
-                    guardado = true;
-                }
-            }
-
-        
+        saveScore(score);
 
 		foreach (GameObject o in GameObject.FindGameObjectsWithTag("enemy"))
 		{
@@ -443,6 +418,36 @@ public class MainController : MonoBehaviour {
 
         }
 
+    }
+
+    /// <summary>
+    /// Inserts the score into the descending top list under keys "1" to "9". The first entry
+    /// less than or equal to the score is replaced, and the rest shift down one place, so the
+    /// ninth entry drops off. The mole game's GameManager saves its scores here too.
+    /// </summary>
+    public static void saveScore(int score)
+    {
+        bool insertado = false;
+        bool guardado = false;
+        int valor = 0;
+        //Ordenación en lista de mejores puntuaciones
+        for (int i =1; i < 10; i++) {
+                // valor holds the entry moved down from the slot before, which goes into slot i.
+                if (insertado) {
+                    int valor1 = PlayerPrefs.GetInt(i.ToString(), 0);
+                    PlayerPrefs.SetInt(i.ToString(), valor);
+                    valor = valor1;
+               }
+
+
+                if ((PlayerPrefs.GetInt(i.ToString(), 0) <= score) && (guardado == false)){
+                     valor = PlayerPrefs.GetInt(i.ToString(), 0);
+                     PlayerPrefs.SetInt(i.ToString(), score);
+                
+                    insertado = true;
+                    guardado = true;
+                }
+            }
     }
 
 }
