@@ -6,9 +6,13 @@ using Xunit;
 
 // The menu and the mole game keep static "created" flags for the life of the process, so each test
 // starts the built host afresh, with its own PlayerPrefs file, and reads the screens it prints.
-public class MenuAndMoleGameTests {
+public class MenuAndMoleGameTests : System.IDisposable {
 
     private readonly string prefs = Path.GetTempFileName();
+
+    public void Dispose() {
+        File.Delete(prefs);
+    }
 
     private List<string> Run(params string[] commands) {
         ProcessStartInfo info = new ProcessStartInfo("dotnet", Path.Combine(System.AppContext.BaseDirectory, "Host.dll")) {
