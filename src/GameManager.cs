@@ -87,9 +87,10 @@ public class GameManager : MonoBehaviour {
 	// Raises one random hidden enemy; none when all are up.
 	private void raiseEnemy(){
 		ArrayList hidden = new ArrayList();
-		foreach (GameObject enemy in m_enemies) {
-			if (enemy.GetComponent<Enemy>().hide) {
-				hidden.Add(enemy.GetComponent<Enemy>());
+		foreach (GameObject o in m_enemies) {
+			Enemy enemy = o.GetComponent<Enemy>();
+			if (enemy.hide) {
+				hidden.Add(enemy);
 			}
 		}
 		if (hidden.Count > 0) {
