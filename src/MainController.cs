@@ -247,7 +247,7 @@ public class MainController : MonoBehaviour {
         
 		lives -= minusLive;
 		txtLives.GetComponent<digitPanel>().setNumber(lives);
-		if (lives <= 0) {
+		if (lives <= 0 && !gameOver) {
 			gameOver = true;
 
             doGameOver();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundManager : MonoBehaviour {
 
-    // Volume sound
+    // Volume sound, 0 to 100; the audio source takes it as 0 to 1
     private int volume;
 
     /// <summary>
@@ -18,7 +18,7 @@ public class SoundManager : MonoBehaviour {
             created = true;
             // The default is 100 when nothing has been saved yet.
             volume = PlayerPrefs.GetInt("volume", 100);
-            audio.volume = volume;
+            audio.volume = volume / 100.0f;
         }
         else
         {
@@ -32,7 +32,7 @@ public class SoundManager : MonoBehaviour {
     }
 
     public void setVolume(int vol) {
-        audio.volume = vol;
+        audio.volume = vol / 100.0f;
         volume = vol;
         PlayerPrefs.SetInt("volume", vol);
     }

@@ -45,7 +45,11 @@ public class digitPanel : MonoBehaviour {
 	{
 		U.renderer.enabled = _value;
 		D.renderer.enabled = _value;
-		C.renderer.enabled = _value;
-		M.renderer.enabled = _value;
+		if (C) {
+			C.renderer.enabled = _value;
+		}
+		if (M) {
+			M.renderer.enabled = _value;
+		}
 	}
 }

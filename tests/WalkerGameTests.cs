@@ -178,8 +178,21 @@ public class WalkerGameTests {
     }
 
     [Fact]
-    public void DigitPanelShowsFourDigits() {
-        mc.txtScore.GetComponent<digitPanel>().setNumber(42);
+    public void DigitPanelShowsFourDigitsAndHidesWithoutTheOptionalOnes() {
+        digitPanel panel = mc.txtScore.GetComponent<digitPanel>();
+        panel.setNumber(42);
         Assert.Equal("0042", Digits("txtScore"));
+        panel.C = panel.M = null;
+        panel.setVisible(false);
+        Assert.False(panel.U.renderer.enabled || panel.D.renderer.enabled);
+    }
+
+    // Not part of scene "main": the menu's SoundManager, without its Start.
+    [Fact]
+    public void SoundManagerSetsTheVolumeAsAPercentage() {
+        GameObject sound = new GameObject("SoundManager");
+        sound.AddComponent<AudioSource>();
+        sound.AddComponent<SoundManager>().setVolume(50);
+        Assert.Equal(0.5f, sound.GetComponent<AudioSource>().volume);
     }
 }
