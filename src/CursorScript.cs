@@ -18,7 +18,7 @@ public class CursorScript : MonoBehaviour {
     {
         // Image is drawn 20 pixels up and left of the pointer, in GUI coordinates.
         if (texture != null)
-            GUI.DrawTexture (new Rect (Event.current.mousePosition.x - 20, Event.current.mousePosition.y - 20, cursorSizeX, cursorSizeY), texture);;
+            GUI.DrawTexture (new Rect (Event.current.mousePosition.x - 20, Event.current.mousePosition.y - 20, cursorSizeX, cursorSizeY), texture);
         
     }
 }
