@@ -13,8 +13,7 @@ public class ButtonBase : ObjectBase {
 
 		GameObject gameManager = GameObject.Find ("GameManager");
 		// GameManager decides which buttons start hidden: with it, only btnPlay hides.
-		bool is_menu = gameManager != null;
-		if(is_menu)
+		if(gameManager != null)
 		{
 			if(name == "btnPlay"){
 				renderer.enabled = false;

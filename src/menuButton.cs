@@ -23,7 +23,7 @@ public class menuButton : MonoBehaviour {
 	/// button, while "retry" hides the menu and starts a new match.
 	/// </summary>
 	void OnMouseDown(){
-		if (transform.gameObject.transform.name == "start") {
+		if (name == "start") {
 				menuSpriteRenderers = menu.GetComponentsInChildren<SpriteRenderer>();
 				foreach(SpriteRenderer o in menuSpriteRenderers){
 					o.enabled= false;
@@ -35,7 +35,7 @@ public class menuButton : MonoBehaviour {
 		}
 
 
-		if (transform.gameObject.transform.name == "retry") {
+		if (name == "retry") {
 			menuSpriteRenderers = menu.GetComponentsInChildren<SpriteRenderer>();
 			foreach(SpriteRenderer o in menuSpriteRenderers){
 				o.enabled= false;
