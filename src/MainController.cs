@@ -210,7 +210,7 @@ public class MainController : MonoBehaviour {
                 // this test always passes.
                 if (Random.Range(1, 7) <= 7)
                 {
-                    GameObject _enemy = (GameObject)Instantiate(enemy, new Vector3(posicionx, spawnPointA.transform.position.y, spawnPointA.transform.position.z), Quaternion.identity);
+                    Instantiate(enemy, new Vector3(posicionx, spawnPointA.transform.position.y, spawnPointA.transform.position.z), Quaternion.identity);
 
                 }
 
@@ -219,7 +219,7 @@ public class MainController : MonoBehaviour {
                 if (time2 >= (spawnTime * 7))
                 {
                     time2 = 0;
-                    GameObject _esqueleto = (GameObject)Instantiate(esqueleto, new Vector3(spawnPointC.transform.position.x, spawnPointC.transform.position.y, spawnPointC.transform.position.z), Quaternion.identity);
+                    Instantiate(esqueleto, new Vector3(spawnPointC.transform.position.x, spawnPointC.transform.position.y, spawnPointC.transform.position.z), Quaternion.identity);
 
 
                 }

@@ -27,7 +27,6 @@ public class enemyGeneric : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		mc = GameObject.Find ("MainControllerObject").GetComponent<MainController>();
-        int t = Random.Range(0, numero_targets);
         randomizarTarget();
 
     }
