@@ -37,7 +37,7 @@ public class Enemy : ObjectBase {
 
         m_gameManager = GameObject.Find("GameManager").gameObject.GetComponent<GameManager>();
         m_soundManager = GameObject.Find("SoundManager").gameObject.GetComponent<SoundManager>();
-        audio.volume = m_soundManager.getVolume() / 100.0f;
+        audio.volume = m_soundManager.audio.volume;
 
         m_increment = 3.0f;
 
